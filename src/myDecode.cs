@@ -126,7 +126,7 @@ namespace TransponderReport
                         }
 
                     }
-                    else if (tcInt >= 5 && tcInt <= 9) //Surface position
+                    else if (tcInt >= 5 && tcInt <= 8) //Surface position
                     {
                         string spdStr = getMovement(binFrame);
                         MainForm.aircraftList[icao].Speed = spdStr;
@@ -397,16 +397,16 @@ namespace TransponderReport
             }
 
 
-            // A direction bit of 1 is shown as "+" and 0 as "-", and a zero rate gets no sign. The
-            // 9-bit rate is shown as its raw count, not in feet per minute.
+            // A direction bit of 1 (descending) is shown as "-" and 0 as "+", and a zero rate gets
+            // no sign. The 9-bit count n gives (n - 1) x 64 feet per minute; 0 means no information.
             string vrDir = binFrame.Substring(68, 1);
             if (vrDir == "1")
             {
-                vrDir = "+";
+                vrDir = "-";
             }
             else
             {
-                vrDir = "-";
+                vrDir = "+";
             }
             string vrSourceInt = binFrame.Substring(67, 1);
             if (vrSourceInt == "1")
@@ -419,7 +419,7 @@ namespace TransponderReport
             }
 
 
-            string vrval = bin2int(binFrame.Substring(69, 9)).ToString();
+            string vrval = (Math.Max(bin2int(binFrame.Substring(69, 9)) - 1, 0) * 64).ToString();
             if (vrval == "0")
             {
                 vrDir = "";
@@ -527,9 +527,6 @@ namespace TransponderReport
             if (!MainForm.aircraftList.ContainsKey(icao))
             {
                 MainForm.aircraftList[icao] = new Aircraft { Icao = icao };
-                // A new entry starts at 1 and is then bumped straight away below, so its first
-                // frame counts as 2.
-                MainForm.aircraftList[icao].msgCount = 1;
                 MainForm.aircraftList[icao].ICOAFrame = frameString;
                 MainForm.aircraftList[icao].Country = getCountryFromIcao(icao);
 
