@@ -61,7 +61,7 @@ namespace TransponderReport
                         return "";
                     }
 
-                    icao = indentICAO(strDF, frameString);
+                    icao = indentICAO(strDF, frameString, false, false);
                     // Only a four-digit result is stored; a shorter one would leave an earlier
                     // squawk in place.
                     if (getSquawk(frameString).Length == 4)

@@ -85,6 +85,12 @@ namespace TransponderReport.Tests
                 form.icaoToLogTextBox.Text = "4840D6";
                 form.loggingCheckBox.Checked = true;
                 Decode("8D4840D6202CC371C32CE0576098", AirborneEven, "8D4840D6202CC371C32CE0576098");
+
+                // A DF 5 identity reply is one record: the frame and its squawk on one line.
+                string squawkReport = form.reportPathLabel.Text + "4CA2B1_message.csv";
+                File.Delete(squawkReport);
+                form.icaoToLogTextBox.Text = "4CA2B1";
+                Decode("280008081CC613");
                 form.loggingCheckBox.Checked = false;
 
                 string[] lines = File.ReadAllLines(report);
@@ -93,6 +99,12 @@ namespace TransponderReport.Tests
                 Assert.Equal("Date Time,ICAO,DF,Message,Data,Data,Data,Data,Data,Data", lines[0]);
                 Assert.Contains(",'4840D6,17,'8D4840D6202CC371C32CE0576098,TC:4,CallSign:KLM1023,", lines[1]);
                 Assert.False(File.Exists(otherReport));
+
+                string[] squawkLines = File.ReadAllLines(squawkReport);
+                File.Delete(squawkReport);
+                Assert.Equal(2, squawkLines.Length);
+                Assert.Equal("Date Time,ICAO,DF,Message,Data,Data,Data,Data,Data,Data", squawkLines[0]);
+                Assert.EndsWith(",'4CA2B1,5,'280008081CC613,TC:3,Squawk:1200", squawkLines[1]);
             }
         }
     }
