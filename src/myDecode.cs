@@ -52,14 +52,9 @@ namespace TransponderReport
                 //*******Identify Squawk DF=5
                 if (strDF == "5" && binFrame.Length == 56)
                 {
+                    // A DF5 frame has no type code; these are simply the bits at 32-36, the top of
+                    // the address/parity field, and are only written to the log.
                     int tcInt = getTCCode(binFrame);
-
-                    // A DF5 frame has no type code; these are simply the bits at 32-36, and frames
-                    // whose value lies outside 1-4 are dropped before the aircraft is counted.
-                    if (tcInt < 1 || tcInt > 4)
-                    { //this must be no good...stop here
-                        return "";
-                    }
 
                     icao = indentICAO(strDF, frameString, false, false);
                     // Only a four-digit result is stored; a shorter one would leave an earlier
@@ -476,11 +471,11 @@ namespace TransponderReport
 
         public static int decodeAC13Field(string msg)
         {
-            // Masking with 0x40 and 0x10 can only give 0, 0x40 or 0x10, never 1, so this always
-            // returns 0.
-            int X = msg[3] & 0x40;
-            int M_BIT = msg[3] & 0x10;
-            if (X ==1 && M_BIT==1)
+            // The M bit (0x40 of byte 3) set means metres and the Q bit (0x10) clear means 100 ft
+            // Gray code; only feet in 25 ft steps (M clear, Q set) are decoded, the rest give 0.
+            int M_BIT = msg[3] & 0x40;
+            int Q_BIT = msg[3] & 0x10;
+            if (M_BIT == 0 && Q_BIT != 0)
             {
                 return (((msg[2] & 0x1F) << 6) | ((msg[3] & 0x80) >> 2) | ((msg[3] & 0x20) >> 1) | (msg[3] & 0xF)) * 25 - 1000;
             }
@@ -539,9 +534,9 @@ namespace TransponderReport
         }
 
         /// <summary>
-        /// Maps the address to a country by block ranges. The first range that matches wins, and
-        /// some wide reserved blocks come before the narrow countries inside them, so the order of
-        /// the checks changes the result. An unmatched address returns an empty string.
+        /// Maps the address to a country by block ranges. The first range that matches wins, so
+        /// the wide reserved blocks come last, after the narrow countries inside them. An
+        /// unmatched address returns an empty string.
         /// </summary>
         private static string getCountryFromIcao(string iCAO)
         {
@@ -595,7 +590,6 @@ namespace TransponderReport
             if (indInt >= 0x780000 && indInt <= 0x7BFFFF) { return "China"; }
             if (indInt >= 0x035000 && indInt <= 0x0353FF) { return "Comoros"; }
             if (indInt >= 0x0B2000 && indInt <= 0x0B2FFF) { return "El Salvador"; }
-            if (indInt >= 0x500000 && indInt <= 0x5FFFFF) { return "(reserved, EUR/NAT)"; }
             if (indInt >= 0x7C0000 && indInt <= 0x7FFFFF) { return "Australia"; }
             if (indInt >= 0x036000 && indInt <= 0x036FFF) { return "Congo"; }
             if (indInt >= 0x0B4000 && indInt <= 0x0B4FFF) { return "Guatemala"; }
@@ -647,7 +641,6 @@ namespace TransponderReport
             if (indInt >= 0x058000 && indInt <= 0x058FFF) { return "Malawi"; }
             if (indInt >= 0x0CC000 && indInt <= 0x0CC3FF) { return "Grenada"; }
             if (indInt >= 0x513000 && indInt <= 0x5133FF) { return "Bosnia and Herzegovina"; }
-            if (indInt >= 0x900000 && indInt <= 0x9FFFFF) { return "(reserved, NAM/PAC)"; }
             if (indInt >= 0x05A000 && indInt <= 0x05A3FF) { return "Maldives"; }
             if (indInt >= 0x0D0000 && indInt <= 0x0D7FFF) { return "Mexico"; }
             if (indInt >= 0x514000 && indInt <= 0x5143FF) { return "Georgia"; }
@@ -661,8 +654,6 @@ namespace TransponderReport
             if (indInt >= 0x600000 && indInt <= 0x6003FF) { return "Armenia"; }
             if (indInt >= 0x902000 && indInt <= 0x9023FF) { return "Samoa"; }
             if (indInt >= 0x060000 && indInt <= 0x0603FF) { return "Mauritius"; }
-            if (indInt >= 0x200000 && indInt <= 0x27FFFF) { return "(reserved, AFI)"; }
-            if (indInt >= 0x600000 && indInt <= 0x67FFFF) { return "(reserved, MID)"; }
             if (indInt >= 0x062000 && indInt <= 0x062FFF) { return "Niger"; }
             if (indInt >= 0x201000 && indInt <= 0x2013FF) { return "Namibia"; }
             if (indInt >= 0x600800 && indInt <= 0x600BFF) { return "Azerbaijan"; }
@@ -671,12 +662,10 @@ namespace TransponderReport
             if (indInt >= 0x601000 && indInt <= 0x6013FF) { return "Kyrgyzstan"; }
             if (indInt >= 0xC00000 && indInt <= 0xC3FFFF) { return "Canada"; }
             if (indInt >= 0x068000 && indInt <= 0x068FFF) { return "Uganda"; }
-            if (indInt >= 0x280000 && indInt <= 0x2FFFFF) { return "(reserved, SAM)"; }
             if (indInt >= 0x601800 && indInt <= 0x601BFF) { return "Turkmenistan"; }
             if (indInt >= 0xC80000 && indInt <= 0xC87FFF) { return "New Zealand"; }
             if (indInt >= 0x06A000 && indInt <= 0x06A3FF) { return "Qatar"; }
             if (indInt >= 0x300000 && indInt <= 0x33FFFF) { return "Italy"; }
-            if (indInt >= 0x680000 && indInt <= 0x6FFFFF) { return "(reserved, ASIA)"; }
             if (indInt >= 0xC88000 && indInt <= 0xC88FFF) { return "Fiji"; }
             if (indInt >= 0x06C000 && indInt <= 0x06CFFF) { return "Central African Republic"; }
             if (indInt >= 0x340000 && indInt <= 0x37FFFF) { return "Spain"; }
@@ -742,6 +731,12 @@ namespace TransponderReport
             if (indInt >= 0x098000 && indInt <= 0x0983FF) { return "Djibouti"; }
             if (indInt >= 0x4A0000 && indInt <= 0x4A7FFF) { return "Romania"; }
             if (indInt >= 0x728000 && indInt <= 0x72FFFF) { return "Iraq"; }
+            if (indInt >= 0x500000 && indInt <= 0x5FFFFF) { return "(reserved, EUR/NAT)"; }
+            if (indInt >= 0x900000 && indInt <= 0x9FFFFF) { return "(reserved, NAM/PAC)"; }
+            if (indInt >= 0x200000 && indInt <= 0x27FFFF) { return "(reserved, AFI)"; }
+            if (indInt >= 0x600000 && indInt <= 0x67FFFF) { return "(reserved, MID)"; }
+            if (indInt >= 0x280000 && indInt <= 0x2FFFFF) { return "(reserved, SAM)"; }
+            if (indInt >= 0x680000 && indInt <= 0x6FFFFF) { return "(reserved, ASIA)"; }
             
             return "";
             
@@ -1061,21 +1056,21 @@ namespace TransponderReport
             byte[] ba = StringToByteArray(strFrame);
             string binString = "";
 
-            if (ba.Length < 22)
+            if (ba.Length < 14)
             {
                 return false;
             }
 
-            // Joins the decimal text of bytes 9-21 and then reads it as hex, so each byte is not
-            // turned into its own 8 bits.
-            for (int i = 9; i < 22; i++)
+            // The 56-bit MB field of a 112-bit Comm-B reply is bytes 4-10; each byte is joined as
+            // two hex digits and the whole read as bits.
+            for (int i = 4; i < 11; i++)
             {
-                binString += ba[i].ToString();
+                binString += ba[i].ToString("X2");
             }
 
             binString = hexStringToBinaryString(binString);
 
-            if (bin2int(binString.Substring(0, 4)) != 2 || bin2int(binString.Substring(4, 8)) != 0)
+            if (bin2int(binString.Substring(0, 4)) != 2 || bin2int(binString.Substring(4, 4)) != 0)
             {
                 rtnVal = false;
             }
@@ -1091,9 +1086,8 @@ namespace TransponderReport
 
         public static string callsign(string d)
         {
-            // Only 32 bits are kept, but the reads below go up to bit 55, so a call that reaches
-            // them throws.
-            d = d.Substring(0, 32);
+            // The BDS 2,0 marker and eight six-bit characters: 56 bits.
+            d = d.Substring(0, 56);
             if (d.Substring(0, 8) == "00100000")
             {
                 string chars = "#ABCDEFGHIJKLMNOPQRSTUVWXYZ#####_###############0123456789######";
@@ -1341,7 +1335,7 @@ namespace TransponderReport
                 if (oddOrEvenBit == "1")
                 {
                     MainForm.aircraftList[icao].PosFrameOdd = binFrame.Substring(54, 34);
-                    // Bit 52 is kept as the frame's time flag; further down it decides which
+                    // Bit 52 is kept as the frame's time flag; the time stamp below decides which
                     // frame, odd or even, the final position is taken from.
                     MainForm.aircraftList[icao].PosFrame1TimeOdd = binFrame.Substring(52, 1);
                     MainForm.aircraftList[icao].PosFrame1TimeStamp = DateTime.Now;
@@ -1420,9 +1414,9 @@ namespace TransponderReport
                         double ReturnPoslon;
                         double ReturnPoslat;
 
-                        // The frame with the larger bit 52 value gives the result; when the values
-                        // are equal the odd frame is used.
-                        if (Int32.Parse(MainForm.aircraftList[icao].PosFrame2TimeEven) > t)
+                        // The frame received later gives the result; when both have the same time
+                        // stamp the odd frame is used.
+                        if (MainForm.aircraftList[icao].PosFrame2TimeStamp > MainForm.aircraftList[icao].PosFrame1TimeStamp)
                         {
                             // The even frame divides longitude by NL zones and the odd frame by
                             // NL-1; _cprN never returns less than 1, which keeps the division
@@ -1556,7 +1550,7 @@ namespace TransponderReport
                         double ReturnPoslon;
                         double ReturnPoslat;
 
-                        if (Int32.Parse(MainForm.aircraftList[icao].PosFrame2TimeEven) > t)
+                        if (MainForm.aircraftList[icao].PosFrame2TimeStamp > MainForm.aircraftList[icao].PosFrame1TimeStamp)
                         {
                             nPfdLonD0 = _cprN(nLatitudeEven, 0);
                             m = Math.Floor((nPfLonCprEven * (cprNL(nLatitudeEven) - 1)) - (nPfLonCprOdd * cprNL(nLatitudeEven)) + 0.5);
@@ -1784,13 +1778,13 @@ namespace TransponderReport
 
         private static string getMovement(string binFrame)
         {
-            // Seven-bit movement code in bands; code 2 and codes 125-127 fall through to the
-            // "Unsupported" text.
+            // Seven-bit movement code in bands; codes 125-127 fall through to the "Unsupported"
+            // text.
             int aInt = bin2int(binFrame.Substring(37, 7));
 
             if (aInt == 0) { return "No Info Available"; }
             if (aInt == 1) { return "Aircraft Stopped 0 knots"; }
-            if (aInt > 2 && aInt < 9) { return "0.125kt - 1kt Gnd"; }
+            if (aInt > 1 && aInt < 9) { return "0.125kt - 1kt Gnd"; }
             if (aInt > 8 && aInt < 13) { return "1kt - 2kt Gnd"; }
             if (aInt > 12 && aInt < 39) { return "2kt - 15kt Gnd"; }
             if (aInt > 38 && aInt < 94) { return "15kt - 70kt Gnd"; }

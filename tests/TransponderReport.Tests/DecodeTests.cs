@@ -27,6 +27,27 @@ namespace TransponderReport.Tests
         }
 
         [Fact]
+        public void IdentityReplyCountsWhateverItsParityBitsHold()
+        {
+            // Bits 32-36 of this DF 5 reply for 4CA2B1, squawk 7000, are 0.
+            Decode("28000A8007ABBF");
+
+            Assert.Equal("7000", MainForm.aircraftList["4CA2B1"].Squawk);
+            Assert.Equal(1, MainForm.aircraftList["4CA2B1"].msgCount);
+        }
+
+        [Fact]
+        public void CommBReplyGivesAltitudeAndIdentification()
+        {
+            // DF 20 for 4840D6: altitude code 38,000 ft, MB field BDS 2,0 "KLM1023".
+            const string frame = "A0001838202CC371C32CE0F15CF5";
+            byte[] bytes = myDecode.StringToByteArray(frame);
+
+            Assert.Equal(38000, myDecode.decodeAC13Field(new string(bytes.Select(b => (char)b).ToArray())));
+            Assert.True(myDecode.isItBDS20(frame));
+        }
+
+        [Fact]
         public void ActiveDevicesListTheStandInReceiver()
         {
             DeviceDisplay device = Assert.Single(DeviceDisplay.GetActiveDevices());
