@@ -1351,8 +1351,6 @@ namespace TransponderReport
                 // out until one odd and one even frame have been seen for this aircraft.
                 if (MainForm.aircraftList[icao].PosFrameEven != null && MainForm.aircraftList[icao].PosFrameOdd != null)
                 {
-                    int t;
-
                     double nPosFTimeD0;
 
                     // Takes the absolute gap between the two stored frames whichever one came
@@ -1407,8 +1405,6 @@ namespace TransponderReport
 
                         // Perform the longitude computation with the more recent
                         // of the two messages
-                        t = Int32.Parse(MainForm.aircraftList[icao].PosFrame1TimeOdd);
-
                         double PfDlonD0;
                         double m;
                         double ReturnPoslon;
@@ -1494,8 +1490,6 @@ namespace TransponderReport
 
 
 
-                int t;
-
                 if (MainForm.aircraftList[icao].PosFrameEven != null && MainForm.aircraftList[icao].PosFrameOdd != null)
                 {
 
@@ -1543,8 +1537,6 @@ namespace TransponderReport
                         if (cprNL(nLatitudeEven) != cprNL(nLatitudeOdd)) { return ""; }
                         // Perform the longitude computation with the more recent
                         // of the two messages
-                        t = Int32.Parse(MainForm.aircraftList[icao].PosFrame1TimeOdd);
-
                         double nPfdLonD0;
                         double m;
                         double ReturnPoslon;
