@@ -29,19 +29,19 @@ namespace TransponderReport
                 // bit offsets used below inside the frame.
                 if (strDF=="0" && binFrame.Length==56)
                 {
-                    indentICAO(strDF, frameString, true);
+                    identICAO(strDF, frameString, true);
                 }
 
 
                 if (strDF =="2" || strDF=="3") //Squitter from other aircraft
                 {
-                    indentICAO(strDF, frameString, true);
+                    identICAO(strDF, frameString, true);
                 }
 
                 //*******DF==4
                 if (strDF == "4" && binFrame.Length == 56)
                 {
-                    icao=indentICAO(strDF, frameString, false, false);
+                    icao=identICAO(strDF, frameString, false, false);
                     MainForm.aircraftList[icao].FlightStatus = getFlightStatusDF4(binFrame);
                     if (myGlobals.LoggingEnabled && icao == myGlobals.aircraftToLog)
                     {
@@ -56,7 +56,7 @@ namespace TransponderReport
                     // the address/parity field, and are only written to the log.
                     int tcInt = getTCCode(binFrame);
 
-                    icao = indentICAO(strDF, frameString, false, false);
+                    icao = identICAO(strDF, frameString, false, false);
                     // Only a four-digit result is stored; a shorter one would leave an earlier
                     // squawk in place.
                     if (getSquawk(frameString).Length == 4)
@@ -72,7 +72,7 @@ namespace TransponderReport
                 //*******ALL ACALL DF=11
                 if (strDF == "11" && binFrame.Length == 56)
                 {
-                    icao = indentICAO(strDF, frameString, false, false);
+                    icao = identICAO(strDF, frameString, false, false);
                     string caStr = decodeCA(binFrame);
                     if (caStr.Length >= 1)
                     {
@@ -87,7 +87,7 @@ namespace TransponderReport
                 //*******EXTENDED SQUITTER DF=17, CAP1391 =18 
                 if ((strDF == "17" || strDF == "18") && binFrame.Length == 112)
                 {
-                    icao = indentICAO(strDF, frameString, false, false);
+                    icao = identICAO(strDF, frameString, false, false);
                     int tcInt = getTCCode(binFrame);
 
                     if (tcInt >= 1 && tcInt <= 4) //Aircraft identifcation
@@ -187,13 +187,13 @@ namespace TransponderReport
 
                         if (subCode == 1)
                         {
-                            string[] heading = getTC19Heading(binFrame).Split(',');
+                            string[] velocity = getTC19Heading(binFrame).Split(',');
 
                             // getTC19Heading returns speed first, heading second and vertical rate
                             // third.
-                            MainForm.aircraftList[icao].Heading = heading[1];
-                            MainForm.aircraftList[icao].Speed = heading[0];
-                            MainForm.aircraftList[icao].VSI = heading[2];
+                            MainForm.aircraftList[icao].Heading = velocity[1];
+                            MainForm.aircraftList[icao].Speed = velocity[0];
+                            MainForm.aircraftList[icao].VSI = velocity[2];
                         }
 
                         if (myGlobals.LoggingEnabled && icao == myGlobals.aircraftToLog)
@@ -266,7 +266,7 @@ namespace TransponderReport
                 //*******Comm-B Altitude Reply
                 if (strDF == "20")
                 {
-                    icao = indentICAO(strDF, frameString, false, false);
+                    icao = identICAO(strDF, frameString, false, false);
 
                     if (myGlobals.LoggingEnabled && icao == myGlobals.aircraftToLog)
                     {
@@ -277,7 +277,7 @@ namespace TransponderReport
                 //*******Comm-B Identify Reply
                 if (strDF == "21")
                 {
-                    icao = indentICAO(strDF, frameString, false, false);
+                    icao = identICAO(strDF, frameString, false, false);
 
                     MainForm.aircraftList[icao].Squawk = getSquawk(frameString);
 
@@ -290,19 +290,19 @@ namespace TransponderReport
                 //*******Military (RFU)
                 if (strDF == "22")
                 {
-                    indentICAO(strDF, frameString, true);
+                    identICAO(strDF, frameString, true);
                 }
 
                 //*******Military Extended Squitter (reserved)
                 if (strDF == "29")
                 {
-                    indentICAO(strDF, frameString, true);
+                    identICAO(strDF, frameString, true);
                 }
 
                 //*******Military Extended Squitter DF31
                 if (strDF == "31")
                 {
-                    indentICAO(strDF, frameString, true);
+                    identICAO(strDF, frameString, true);
                 }
 
                 retString = "ICAO: " + icao + " Msg: " + decodeDF(strDF) + Environment.NewLine;
@@ -403,14 +403,14 @@ namespace TransponderReport
             {
                 vrDir = "+";
             }
-            string vrSourceInt = binFrame.Substring(67, 1);
-            if (vrSourceInt == "1")
+            string vrSource = binFrame.Substring(67, 1);
+            if (vrSource == "1")
             {
-                vrSourceInt = "Baro";
+                vrSource = "Baro";
             }
             else
             {
-                vrSourceInt = "Geometric";
+                vrSource = "Geometric";
             }
 
 
@@ -423,7 +423,7 @@ namespace TransponderReport
             string vertRate = vrDir + vrval;
 
 
-            return vSpeed.ToString() + "," + vHeading.ToString() + "," + vertRate + " (" + vrSourceInt + ")";
+            return vSpeed.ToString() + "," + vHeading.ToString() + "," + vertRate + " (" + vrSource + ")";
 
         }
 
@@ -500,7 +500,7 @@ namespace TransponderReport
         /// sight, then bumps the message count and stamps the time and DF. Every decode branch must
         /// call this before it uses aircraftList[icao], because this is where the entry is created.
         /// </summary>
-        private static string indentICAO(string strDF, string frameString, bool notImplemented = false, bool autoNewLine = true)
+        private static string identICAO(string strDF, string frameString, bool notImplemented = false, bool autoNewLine = true)
         {
 
             // The address is written as hex with no leading zeros, so "4CA2B1" but "6C12" rather
@@ -813,9 +813,9 @@ namespace TransponderReport
             return df;
         }
 
-        public static string getDFCode(string intDF)
+        public static string getDFCode(string binFrame)
         {
-            return bin2int(intDF.Substring(0, 5)).ToString();
+            return bin2int(binFrame.Substring(0, 5)).ToString();
         }
 
 
