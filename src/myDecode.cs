@@ -836,10 +836,9 @@ namespace TransponderReport
         public static string hexStringToBinaryString(string hexstring)
         {
             string binary = string.Empty;
-            string s = hexstring;
-            for (int i = 0; i < s.Length; i++)
+            for (int i = 0; i < hexstring.Length; i++)
             {
-                char c = s[i];
+                char c = hexstring[i];
                 // This could be made faster using a table lookup.
                 binary += Convert.ToString(Convert.ToInt32(c.ToString(), 16), 2).PadLeft(4, '0');
             }
@@ -1030,7 +1029,7 @@ namespace TransponderReport
 
         public static int GetHexVal(char hex)
         {
-            int val = (int)hex;
+            int val = hex;
             //For uppercase A-F letters:
             return val - (val < 58 ? 48 : 55);
         }
@@ -1373,10 +1372,10 @@ namespace TransponderReport
                     {
                         // Each 17-bit CPR value is divided by 2^17 (131072) to get a fraction of a
                         // zone in [0,1), rounded to four places. Example: 65536 gives 0.5.
-                        double nPfLatCprEven = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(0, 17)) / 131072.0), 4);
-                        double nPfLonCprEven = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(17, 17)) / 131072.0), 4);
-                        double nPfLatCprOdd = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(0, 17)) / 131072.0), 4);
-                        double nPfLonCprOdd = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(17, 17)) / 131072.0), 4);
+                        double nPfLatCprEven = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(0, 17)) / 131072.0, 4);
+                        double nPfLonCprEven = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(17, 17)) / 131072.0, 4);
+                        double nPfLatCprOdd = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(0, 17)) / 131072.0, 4);
+                        double nPfLonCprOdd = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(17, 17)) / 131072.0, 4);
 
                         // Airborne zone sizes: even frames use 360/60 = 6 degrees of latitude and
                         // odd frames use 360/59, about 6.1017 degrees.
@@ -1419,7 +1418,7 @@ namespace TransponderReport
                             // below from hitting zero.
                             PfDlonD0 = _cprN(nLatitudeEven, 0);
                             m = Math.Floor((nPfLonCprEven * (cprNL(nLatitudeEven) - 1)) - (nPfLonCprOdd * cprNL(nLatitudeEven)) + 0.5);
-                            ReturnPoslon = (double)360 / PfDlonD0 * (pModulo(m, PfDlonD0) + nPfLonCprEven);
+                            ReturnPoslon = 360 / PfDlonD0 * (pModulo(m, PfDlonD0) + nPfLonCprEven);
                             ReturnPoslat = nLatitudeEven;
                         }
 
@@ -1427,7 +1426,7 @@ namespace TransponderReport
                         {
                             PfDlonD0 = _cprN(nLatitudeOdd, 1);
                             m = Math.Floor((nPfLonCprEven * (cprNL(nLatitudeOdd) - 1)) - (nPfLonCprOdd * cprNL(nLatitudeOdd)) + 0.5);
-                            ReturnPoslon = ((double)360 / PfDlonD0) * (pModulo(m, PfDlonD0) + nPfLonCprOdd);
+                            ReturnPoslon = (360 / PfDlonD0) * (pModulo(m, PfDlonD0) + nPfLonCprOdd);
                             ReturnPoslat = nLatitudeOdd;
                         }
 
@@ -1439,11 +1438,11 @@ namespace TransponderReport
                         // decoding and is then never changed.
                         if (myGlobals.sourceRefLatLon == 1 && !myGlobals.airSetDone)
                         {
-                            myGlobals.lat_ref = Math.Round((double)ReturnPoslat, 5);
-                            myGlobals.lon_ref = Math.Round((double)ReturnPoslon, 5);
+                            myGlobals.lat_ref = Math.Round(ReturnPoslat, 5);
+                            myGlobals.lon_ref = Math.Round(ReturnPoslon, 5);
                             myGlobals.airSetDone = true;
                         }
-                        return Math.Round((double)ReturnPoslat, 5).ToString() + "," + Math.Round((double)ReturnPoslon, 5).ToString();
+                        return Math.Round(ReturnPoslat, 5).ToString() + "," + Math.Round(ReturnPoslon, 5).ToString();
 
                     }
 
@@ -1500,10 +1499,10 @@ namespace TransponderReport
         
                     if (MainForm.aircraftList[icao].PosFrameEven.Length == 34 && MainForm.aircraftList[icao].PosFrameOdd.Length == 34 && nPosFTimeD0 <= 14)
                     {
-                        double nPfLatCprEven = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(0, 17)) / 131072.0), 4);
-                        double nPfLonCprEven = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(17, 17)) / 131072.0), 4);
-                        double nPfLatCprOdd = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(0, 17)) / 131072.0), 4);
-                        double nPfLonCprOdd = Math.Round((double)(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(17, 17)) / 131072.0), 4);
+                        double nPfLatCprEven = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(0, 17)) / 131072.0, 4);
+                        double nPfLonCprEven = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameEven.Substring(17, 17)) / 131072.0, 4);
+                        double nPfLatCprOdd = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(0, 17)) / 131072.0, 4);
+                        double nPfLonCprOdd = Math.Round(bin2int(MainForm.aircraftList[icao].PosFrameOdd.Substring(17, 17)) / 131072.0, 4);
 
                         // Surface zones are a quarter the airborne size: 90/60 = 1.5 degrees for
                         // even frames and 90/59 for odd frames.
@@ -1548,7 +1547,7 @@ namespace TransponderReport
                             m = Math.Floor((nPfLonCprEven * (cprNL(nLatitudeEven) - 1)) - (nPfLonCprOdd * cprNL(nLatitudeEven)) + 0.5);
                             // Ground longitude spans 90 degrees, so this gives the position only
                             // within a 90 degree band; the true quadrant is chosen below.
-                            ReturnPoslon = ((double)90 / nPfdLonD0) * (pModulo(m, nPfdLonD0) + nPfLonCprEven);
+                            ReturnPoslon = (90 / nPfdLonD0) * (pModulo(m, nPfdLonD0) + nPfLonCprEven);
                             ReturnPoslat = nLatitudeEven;
                         }
 
@@ -1556,7 +1555,7 @@ namespace TransponderReport
                         {
                             nPfdLonD0 = _cprN(nLatitudeOdd, 1);
                             m = Math.Floor((nPfLonCprEven * (cprNL(nLatitudeOdd) - 1)) - (nPfLonCprOdd * cprNL(nLatitudeOdd)) + 0.5);
-                            ReturnPoslon = ((double)90 / nPfdLonD0) * (pModulo(m, nPfdLonD0) + nPfLonCprOdd);
+                            ReturnPoslon = (90 / nPfdLonD0) * (pModulo(m, nPfdLonD0) + nPfLonCprOdd);
                             ReturnPoslat = nLatitudeOdd;
                         }
 
@@ -1595,7 +1594,7 @@ namespace TransponderReport
 
                         ReturnPoslon = Poscand[minLoc];
 
-                        return Math.Round((double)ReturnPoslat, 5).ToString() + "," + Math.Round((double)ReturnPoslon, 5).ToString();
+                        return Math.Round(ReturnPoslat, 5).ToString() + "," + Math.Round(ReturnPoslon, 5).ToString();
 
                     }
 
